@@ -270,18 +270,18 @@ public class PlayerController : MonoBehaviour {
         SoundController.SetAudioConfig(sInstance.IsSEEnabled, sInstance.IsBGMEnabled);
         sInstance.DoublePoint = PlayerPrefs.GetInt(Keys.DoublePoint.ToString(), 0);
 
-        // An empty stored string splits to one empty entry and int.Parse throws. The first failure
-        // also skips every field after it, leaving their existing values.
+        // A key never saved keeps the value that Awake set, and an empty saved string (an empty array
+        // or list) loads as an empty one. Data that fails to parse skips every field after it.
         try {
-            sInstance.ItemCount = PlayerPrefs.GetString(Keys.Items.ToString(), string.Empty).Split(',').ToList().ConvertAll<int>(s => int.Parse(s)).ToArray();
-            sInstance.ItemUsage = PlayerPrefs.GetString(Keys.ItemUsage.ToString(), string.Empty).Split(',').ToList().ConvertAll<int>(s => int.Parse(s)).ToArray();
-            sInstance.Rooms = PlayerPrefs.GetString(Keys.Rooms.ToString(), string.Empty).Split(',').ToList().ConvertAll<int>(s => int.Parse(s)).ToArray();
-            sInstance.RoomUse = PlayerPrefs.GetString(Keys.RoomUse.ToString(), string.Empty).Split(',').ToList().ConvertAll<int>(s => int.Parse(s)).ToArray();
-            sInstance.FirendShipList = PlayerPrefs.GetString(Keys.FriendShip.ToString(), string.Empty).Split(',').ToList().ConvertAll<int>(s => int.Parse(s)).ToArray();
-            sInstance.EngagedList = PlayerPrefs.GetString(Keys.Engaged.ToString(), string.Empty).Split(',').ToList().ConvertAll<bool>(s => bool.Parse(s)).ToArray();
-            sInstance.CatHistoryList = PlayerPrefs.GetString(Keys.CatHistory.ToString(), string.Empty).Split(',').ToList().ConvertAll<int>(s => int.Parse(s));
-            sInstance.NewCatList = PlayerPrefs.GetString(Keys.NewCat.ToString(), string.Empty).Split(',').ToList().ConvertAll<bool>(s => bool.Parse(s)).ToArray();
-            sInstance.NewIconList = PlayerPrefs.GetString(Keys.NewIcon.ToString(), string.Empty).Split(',').ToList().ConvertAll<bool>(s => bool.Parse(s)).ToArray();
+            sInstance.ItemCount = PlayerPrefs.GetString(Keys.Items.ToString(), string.Join(",", sInstance.ItemCount)).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList().ConvertAll<int>(s => int.Parse(s)).ToArray();
+            sInstance.ItemUsage = PlayerPrefs.GetString(Keys.ItemUsage.ToString(), string.Join(",", sInstance.ItemUsage)).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList().ConvertAll<int>(s => int.Parse(s)).ToArray();
+            sInstance.Rooms = PlayerPrefs.GetString(Keys.Rooms.ToString(), string.Join(",", sInstance.Rooms)).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList().ConvertAll<int>(s => int.Parse(s)).ToArray();
+            sInstance.RoomUse = PlayerPrefs.GetString(Keys.RoomUse.ToString(), string.Join(",", sInstance.RoomUse)).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList().ConvertAll<int>(s => int.Parse(s)).ToArray();
+            sInstance.FirendShipList = PlayerPrefs.GetString(Keys.FriendShip.ToString(), string.Join(",", sInstance.FirendShipList)).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList().ConvertAll<int>(s => int.Parse(s)).ToArray();
+            sInstance.EngagedList = PlayerPrefs.GetString(Keys.Engaged.ToString(), string.Join(",", sInstance.EngagedList)).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList().ConvertAll<bool>(s => bool.Parse(s)).ToArray();
+            sInstance.CatHistoryList = PlayerPrefs.GetString(Keys.CatHistory.ToString(), string.Join(",", sInstance.CatHistoryList)).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList().ConvertAll<int>(s => int.Parse(s));
+            sInstance.NewCatList = PlayerPrefs.GetString(Keys.NewCat.ToString(), string.Join(",", sInstance.NewCatList)).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList().ConvertAll<bool>(s => bool.Parse(s)).ToArray();
+            sInstance.NewIconList = PlayerPrefs.GetString(Keys.NewIcon.ToString(), string.Join(",", sInstance.NewIconList)).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList().ConvertAll<bool>(s => bool.Parse(s)).ToArray();
         }
         catch { }
     }
