@@ -34,19 +34,15 @@ public class StationTests
         check.Finger = finger;
         check.Button = button;
         check.Border = border.transform;
-        camera.transform.position = new Vector3(550, 40, -180);
-        Application.Play(0.02f);
-        Assert.True(finger.activeSelf);
-        Assert.False(button.activeSelf);
-        Assert.Equal(new Vector3(1, 1, 1), border.transform.localScale);
-        Assert.Same(defaultMaterial, station.renderer.material);
-
-        camera.transform.position = new Vector3(550, 40, -220);
-        Application.Play(0.02f);
-        Assert.False(finger.activeSelf);
-        Assert.True(button.activeSelf);
-        Assert.Equal(new Vector3(2, 1, 1), border.transform.localScale);
-        Assert.Same(nonOccupyingMaterial, station.renderer.material);
+        foreach ((float z, bool inside, float width, Material material) in new[] { (-180f, true, 1f, defaultMaterial), (-220f, false, 2f, nonOccupyingMaterial) })
+        {
+            camera.transform.position = new Vector3(550, 40, z);
+            Application.Play(0.02f);
+            Assert.Equal(inside, finger.activeSelf);
+            Assert.Equal(!inside, button.activeSelf);
+            Assert.Equal(new Vector3(width, 1, 1), border.transform.localScale);
+            Assert.Same(material, station.renderer.material);
+        }
     }
 
     [Fact]
