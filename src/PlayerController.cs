@@ -121,7 +121,9 @@ public class PlayerController : MonoBehaviour {
         if (isPaused) {
             Resources.UnloadUnusedAssets();
             // LoadGame reads this value back as the carried-over online time.
-            PlayerPrefs.SetFloat(Keys.OnlineCoinCalcrateTime.ToString(), Time.time + sInstance.OnlineCoinCalcrateTime);
+            PlayerPrefs.SetFloat(Keys.OnlineCoinCalcrateTime.ToString(), Time.time - sInstance.LastCoinAddDate + sInstance.OnlineCoinCalcrateTime);
+            // The resume's offline refill measures from here, not from the older save.
+            PlayerPrefs.SetString(Keys.LastDate.ToString(), DateTime.Now.ToString());
             Debug.Log(sInstance.OnlineCoinCalcrateTime);
         }
         else Paused = true;
@@ -148,9 +150,9 @@ public class PlayerController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Credits only whole 900 s intervals since the LastDate stamp from SaveGame: 2000 s gives 2
-    /// coins. Coin2 is never refilled, and the total is capped at MaxDefaultCoinCount. Nothing is
-    /// credited before the first save.
+    /// Credits only whole 900 s intervals since the LastDate stamp from SaveGame or the last pause:
+    /// 2000 s gives 2 coins. Coin2 is never refilled, and the total is capped at MaxDefaultCoinCount.
+    /// Nothing is credited before the first save or pause.
     /// </summary>
     void mCoinCalcurateOffline() {
         string dateStr = PlayerPrefs.GetString(Keys.LastDate.ToString(), string.Empty);
@@ -257,11 +259,11 @@ public class PlayerController : MonoBehaviour {
 
     public static void LoadGame() {
         sInstance.OnlineCoinCalcrateTime = PlayerPrefs.GetFloat(Keys.OnlineCoinCalcrateTime.ToString(), 0);
-        sInstance.mCoinCalcrateOnline();
         sInstance.Point = PlayerPrefs.GetInt(Keys.Point.ToString(), 0);
         // With no saved value, a new player starts with a full Coin stock.
         sInstance.Coin = PlayerPrefs.GetInt(Keys.Coin.ToString(), sInstance.MaxDefaultCoinCount);
         sInstance.Coin2 = PlayerPrefs.GetInt(Keys.Coin2.ToString(), 0);
+        sInstance.mCoinCalcrateOnline();
         sInstance.SelectedItemIndex = PlayerPrefs.GetInt(Keys.SelectedItemIndex.ToString(), -1);
         sInstance.IsSEEnabled = PlayerPrefs.GetInt(Keys.SEEnabled.ToString(), 1) == 1 ? true : false;
         sInstance.IsBGMEnabled = PlayerPrefs.GetInt(Keys.BGMEnabled.ToString(), 1) == 1 ? true : false;

@@ -63,6 +63,11 @@ public class PlayerTests
         PlayerController player = Restart();
         Assert.Equal(5, player.GetCoin1());
         Assert.Equal(5, player.GetCoin2());
+        // A resume credits only the time since the pause.
+        player.OnApplicationPause(true);
+        player.OnApplicationPause(false);
+        Application.Play(0.02f);
+        Assert.Equal(5, player.GetCoin1());
 
         PlayerPrefs.SetString("LastDate", System.DateTime.Now.AddHours(-5).ToString());
         PlayerPrefs.Save();
@@ -79,6 +84,12 @@ public class PlayerTests
         Assert.Equal(2, player.GetCoin1());
         Application.Play(2);
         Assert.Equal(3, player.GetCoin1());
+
+        // Online time carried over from a pause is credited at the next launch.
+        PlayerPrefs.SetInt("Coin", 2);
+        PlayerPrefs.SetFloat("OnlineCoinCalcrateTime", 650);
+        PlayerPrefs.Save();
+        Assert.Equal(4, Restart().GetCoin1());
     }
 
     [Fact]
