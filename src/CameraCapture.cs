@@ -59,6 +59,7 @@ public class CameraCapture : MonoBehaviour
 		image.Apply();
 		
 		var bytes = image.EncodeToPNG();
+		Destroy(image);
 		System.IO.File.WriteAllBytes("Assets/Captured/"+filename+".png", bytes);
 	}
 }
