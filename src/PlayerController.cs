@@ -111,10 +111,10 @@ public class PlayerController : MonoBehaviour {
 	/// </summary>
 	void Update () {
         if (Paused) {
-            mCoinCalcurateOffline();
+            mCoinCalculateOffline();
             Paused = false;
         }
-        else mCoinCalcrateOnline();
+        else mCoinCalculateOnline();
 	}
 
     public void OnApplicationPause(bool isPaused) {
@@ -154,7 +154,7 @@ public class PlayerController : MonoBehaviour {
     /// 2000 s gives 2 coins. Coin2 is never refilled, and the total is capped at MaxDefaultCoinCount.
     /// Nothing is credited before the first save or pause.
     /// </summary>
-    void mCoinCalcurateOffline() {
+    void mCoinCalculateOffline() {
         string dateStr = PlayerPrefs.GetString(Keys.LastDate.ToString(), string.Empty);
         if (dateStr == string.Empty) return;
 
@@ -175,7 +175,7 @@ public class PlayerController : MonoBehaviour {
     /// Example: 650 s elapsed gives 650 / 300 = 2 coins. The leftover 50 s is dropped because the
     /// timer restarts now.
     /// </summary>
-    void mCoinCalcrateOnline() {
+    void mCoinCalculateOnline() {
         int coinCount = (int)((Time.time + OnlineCoinCalcrateTime - LastCoinAddDate) / CoinUpOnline);
 
         if (coinCount > 0) {
@@ -263,7 +263,7 @@ public class PlayerController : MonoBehaviour {
         // With no saved value, a new player starts with a full Coin stock.
         sInstance.Coin = PlayerPrefs.GetInt(Keys.Coin.ToString(), sInstance.MaxDefaultCoinCount);
         sInstance.Coin2 = PlayerPrefs.GetInt(Keys.Coin2.ToString(), 0);
-        sInstance.mCoinCalcrateOnline();
+        sInstance.mCoinCalculateOnline();
         sInstance.SelectedItemIndex = PlayerPrefs.GetInt(Keys.SelectedItemIndex.ToString(), -1);
         sInstance.IsSEEnabled = PlayerPrefs.GetInt(Keys.SEEnabled.ToString(), 1) == 1 ? true : false;
         sInstance.IsBGMEnabled = PlayerPrefs.GetInt(Keys.BGMEnabled.ToString(), 1) == 1 ? true : false;

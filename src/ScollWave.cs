@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class ScollWave : MonoBehaviour {
-	private Vector2 offest = new Vector2(0,0);
+	private Vector2 offset = new Vector2(0,0);
 	
 	void Start () {
 	
@@ -11,7 +11,7 @@ public class ScollWave : MonoBehaviour {
 	/// Scrolls left at 0.1 UV per second. The offset grows without bound.
 	/// </summary>
 	void Update () {
-		offest += (new Vector2(-0.1f,0)) * Time.deltaTime;
-		gameObject.renderer.material.mainTextureOffset = offest;
+		offset += (new Vector2(-0.1f,0)) * Time.deltaTime;
+		gameObject.renderer.material.mainTextureOffset = offset;
 	}
 }
