@@ -10,7 +10,7 @@ public class CheckCamera : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		mCamera = Camera.main.camera;
+		mCamera = Camera.main;
 		Finger.SetActiveRecursively(false);
 	}
 	

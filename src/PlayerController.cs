@@ -265,10 +265,10 @@ public class PlayerController : MonoBehaviour {
         sInstance.Coin2 = PlayerPrefs.GetInt(Keys.Coin2.ToString(), 0);
         sInstance.mCoinCalculateOnline();
         sInstance.SelectedItemIndex = PlayerPrefs.GetInt(Keys.SelectedItemIndex.ToString(), -1);
-        sInstance.IsSEEnabled = PlayerPrefs.GetInt(Keys.SEEnabled.ToString(), 1) == 1 ? true : false;
-        sInstance.IsBGMEnabled = PlayerPrefs.GetInt(Keys.BGMEnabled.ToString(), 1) == 1 ? true : false;
-        sInstance.IsAdsremoved = PlayerPrefs.GetInt(Keys.Adsremoved.ToString(), 0) == 1 ? true : false;
-        sInstance.PlayedOnce = PlayerPrefs.GetInt(Keys.PlayedOnce.ToString(), 0) == 1 ? true : false;
+        sInstance.IsSEEnabled = PlayerPrefs.GetInt(Keys.SEEnabled.ToString(), 1) == 1;
+        sInstance.IsBGMEnabled = PlayerPrefs.GetInt(Keys.BGMEnabled.ToString(), 1) == 1;
+        sInstance.IsAdsremoved = PlayerPrefs.GetInt(Keys.Adsremoved.ToString(), 0) == 1;
+        sInstance.PlayedOnce = PlayerPrefs.GetInt(Keys.PlayedOnce.ToString(), 0) == 1;
         SoundController.SetAudioConfig(sInstance.IsSEEnabled, sInstance.IsBGMEnabled);
         sInstance.DoublePoint = PlayerPrefs.GetInt(Keys.DoublePoint.ToString(), 0);
 
@@ -297,7 +297,7 @@ public class PlayerController : MonoBehaviour {
     public int GetCollectionCount() {
         int result = 0;
         foreach (bool engaged in EngagedList) {
-            if (engaged == true) result++;
+            if (engaged) result++;
         }
         return result;
     }
@@ -309,8 +309,7 @@ public class PlayerController : MonoBehaviour {
     public float GetCollectionRate() {
         int collectionCount = GetCollectionCount();
         int maxCount = EngagedList.Length;
-        float rate = (float)collectionCount / maxCount;
-        return rate;
+        return (float)collectionCount / maxCount;
     }
 
     public string GetHonor() {
